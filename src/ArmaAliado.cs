@@ -127,6 +127,7 @@ public class ArmaAliado : MonoBehaviour
             {
                 canFire = false;
                 Instantiate(PfBullet, spawnerBulletPos.transform.position, gameObject.transform.rotation);
+                StartCoroutine(DoFlash());
                 //Audio de fogo
                 MauserS.clip = MauserT;
                 MauserS.Play();

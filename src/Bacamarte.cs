@@ -108,6 +108,7 @@ public class Bacamarte : MonoBehaviour
                     Instantiate(PfBullet, spawnerBulletPos5.transform.position, spawnerBulletPos5.transform.rotation);
                     Instantiate(PfBullet, spawnerBulletPos6.transform.position, spawnerBulletPos6.transform.rotation);
                     Instantiate(PfBullet, spawnerBulletPos7.transform.position, spawnerBulletPos7.transform.rotation);
+                    StartCoroutine(DoFlash());
                     ValorRetirado++;
                     ValorBalas--;
                 }

@@ -21,7 +21,7 @@ public class Busola : MonoBehaviour
 
     void Update()
     {
-        // dir and dis are static and set from outside. This only points the image and shows the
+        // dir and dis are static and set by Indicador. This only points the image and shows the
         // distance as a whole number.
         Bussola.rectTransform.transform.LookAt(dir);
         // For example, a dis of (12.4, 3.6) is shown as "(12, 4)M".

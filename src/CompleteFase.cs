@@ -22,6 +22,9 @@ public class CompleteFase : MonoBehaviour
         Dialog.gameObject.SetActive(false);
 
         PauseResume.gameIsPaused = true;
+
+        Reset.onClick.AddListener(onReset);
+        Next.onClick.AddListener(onNext);
     }
 
     void Update()

@@ -23,6 +23,9 @@ public class DeathScreen : MonoBehaviour
         Dialog.gameObject.SetActive(false);
 
         PauseResume.gameIsPaused = true;
+
+        Reset.onClick.AddListener(onReset);
+        Next.onClick.AddListener(onNext);
     }
 
     void Update()

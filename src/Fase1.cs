@@ -20,6 +20,7 @@ public class Fase1 : MonoBehaviour
     void Update()
     {
         CountInim = FindObjectOfType<GameLevel>().listEnim.Count;
+        TCountInim = CountInim;
 
         // When the count reaches zero, the objective text changes and the dialog is shown once.
         if (CountInim == 0 && canAtv)

@@ -100,5 +100,8 @@ public class Indicador : MonoBehaviour
         {
             inimigo = fim.transform;
         }
+
+        Busola.dir = inimigo.position;
+        Busola.dis = inimigo.position - player.position;
     }
 }

@@ -3,8 +3,8 @@
  * bullet hits. Trigger contacts with tagged pickups add ammo or health, and collisions with
  * "MauserB" objects subtract health. Each frame, Update clamps health to 100 and mirrors it to the
  * slider. When health reaches zero, Update plays the death animation and, after a short delay,
- * hides the player and shows the death screen. While canCut is false, Update counts a cooldown
- * that hides Tec and restores Weapon when it ends.
+ * hides the player and shows the death screen. A Cut press swaps Weapon for Tec; while canCut is
+ * false, Update counts a cooldown that hides Tec and restores Weapon when it ends.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -79,6 +79,13 @@ public class Player : MonoBehaviour
 
         if (vida>100){
             vida = 100;
+        }
+
+        if (Input.GetButtonDown("Cut") && canCut && !PauseResume.gameIsPaused && !Dialog.isDialog){
+            canCut = false;
+            Tec.SetActive(true);
+            Weapon.SetActive(false);
+            Cut.SetBool("canFire",true);
         }
 
         if (!canCut){
