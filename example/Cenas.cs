@@ -100,7 +100,7 @@ public static class Cenas
         return g;
     }
 
-    static Arma NovaArma(string nome, string tag, GameObject suporte, GameObject bala, GameObject interface_)
+    static Arma NovaArma(string nome, string tag, GameObject suporte, GameObject bala, GameObject telaHud)
     {
         GameObject g = Obj(nome, suporte, 0, 0, tag);
         var a = g.AddComponent<Arma>();
@@ -110,7 +110,7 @@ public static class Cenas
         a.FramesToFlash = 3;
         a.FireRate = 0.25f;
         a.timeReload = 1f;
-        a.reload = Obj("Recarga" + nome, interface_).AddComponent<Slider>();
+        a.reload = Obj("Recarga" + nome, telaHud).AddComponent<Slider>();
         return a;
     }
 
@@ -130,15 +130,15 @@ public static class Cenas
         Obj("Camera", null, 0, 0, "MainCamera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
         Obj("GameLevel").AddComponent<GameLevel>();
 
-        GameObject interface_ = Obj("HUD", null, 0, 0, "Fase1");
-        hud = interface_.AddComponent<UI>();
-        hud.nBalasUI = Texto("Reserva", interface_);
-        hud.nBalasUIPente = Texto("Pente", interface_);
-        hud.objetivo = Texto("Objetivo", interface_);
-        hud.Mauser = Obj("IconeMauser", interface_);
-        hud.Colt = Obj("IconeColt", interface_);
-        hud.Bacamarte = Obj("IconeBacamarte", interface_);
-        var vida = Obj("Vida", interface_).AddComponent<Slider>();
+        GameObject telaHud = Obj("HUD", null, 0, 0, "Fase1");
+        hud = telaHud.AddComponent<UI>();
+        hud.nBalasUI = Texto("Reserva", telaHud);
+        hud.nBalasUIPente = Texto("Pente", telaHud);
+        hud.objetivo = Texto("Objetivo", telaHud);
+        hud.Mauser = Obj("IconeMauser", telaHud);
+        hud.Colt = Obj("IconeColt", telaHud);
+        hud.Bacamarte = Obj("IconeBacamarte", telaHud);
+        var vida = Obj("Vida", telaHud).AddComponent<Slider>();
         vida.maxValue = 100;
 
         GameObject balaMauser = Bala("BalaMauser", "MauserB"), balaColt = Bala("BalaColt", "ColtB");
@@ -153,8 +153,8 @@ public static class Cenas
         GameObject suporte = Obj("Armas", corpo);
         player.Weapon = suporte;
         var troca = suporte.AddComponent<WeapoSwitching>();
-        troca.armas.Add(NovaArma("Mauser", "MauserP", suporte, balaMauser, interface_));
-        troca.armas.Add(NovaArma("Colt", "ColtP", suporte, balaColt, interface_));
+        troca.armas.Add(NovaArma("Mauser", "MauserP", suporte, balaMauser, telaHud));
+        troca.armas.Add(NovaArma("Colt", "ColtP", suporte, balaColt, telaHud));
         GameObject bacamarte = Obj("Bacamarte", suporte, 0, 0, "BacamarteP");
         var bac = bacamarte.AddComponent<Bacamarte>();
         bac.PfBullet = balaColt;
@@ -167,7 +167,7 @@ public static class Cenas
         bac.FramesToFlash = 3;
         bac.FireRate = 1f;
         bac.timeReload = 1.5f;
-        bac.reload = Obj("RecargaBacamarte", interface_).AddComponent<Slider>();
+        bac.reload = Obj("RecargaBacamarte", telaHud).AddComponent<Slider>();
         var armaBac = bacamarte.AddComponent<Arma>();
         armaBac.enabled = false;
         troca.armas.Add(armaBac);
@@ -181,7 +181,7 @@ public static class Cenas
 
         GameObject pausa = Obj("Pausa");
         var pr = pausa.AddComponent<PauseResume>();
-        pr.HUD = interface_;
+        pr.HUD = telaHud;
         pr.PauseMenu = Obj("MenuPausa", pausa);
         var voltar = pr.PauseMenu.AddComponent<MainMenu>();
         voltar.nomeDaCena = "Menu";
@@ -196,14 +196,14 @@ public static class Cenas
         cf.nomeDaCena = "Menu";
         cf.Reset = Botao("Reiniciar", completa);
         cf.Next = Botao("Proxima", completa);
-        cf.HUD = interface_; cf.Pause = pausa; cf.Dialog = dialogo;
+        cf.HUD = telaHud; cf.Pause = pausa; cf.Dialog = dialogo;
 
         GameObject morte = Inativo("Morte");
         var ds = morte.AddComponent<DeathScreen>();
         ds.nomeDaCena = "Menu";
         ds.Reset = Botao("Reiniciar", morte);
         ds.Next = Botao("Menu", morte);
-        ds.HUD = interface_; ds.Pause = pausa; ds.Dialog = dialogo;
+        ds.HUD = telaHud; ds.Pause = pausa; ds.Dialog = dialogo;
         player.DScreen = morte;
 
         GameObject fim = Inativo("FimDaFase", null, 8, 4, "FinalDial");
@@ -212,13 +212,13 @@ public static class Cenas
         d.textComponent = fala;
         d.lines = new[] { "Os soldados recuaram.", "Siga para a próxima fase." };
         d.textSpeed = 0.05f;
-        d.Dialogo = dialogo; d.HUD = interface_; d.Pause = pausa; d.Complete = completa;
+        d.Dialogo = dialogo; d.HUD = telaHud; d.Pause = pausa; d.Complete = completa;
         d.icon = Obj("Icone", dialogo);
         d.nome = Obj("Nome", dialogo);
         d.Obje = hud.objetivo;
 
         var fase = Obj("Fase1").AddComponent<Fase1>();
-        fase.obje = Texto("ObjetivoFase", interface_);
+        fase.obje = Texto("ObjetivoFase", telaHud);
         fase.Dialog = fim;
 
         GameObject linha = Obj("LinhaFinal", null, -14, 0);
