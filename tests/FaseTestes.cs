@@ -27,6 +27,9 @@ public class FaseTestes : Teste
         Assert.False(inim.gameObject.activeInHierarchy);
         Assert.Single(Object.FindObjectOfType<GameLevel>().listEnim);
         Assert.Equal("Mate 1 inimigos", Cenas.hud.objetivo.text);
+        Um<AgentScript1>("Inimigo1").vida = 0;
+        Engine.Run(1.1f);
+        Assert.Equal("Mate 0 inimigos", Cenas.hud.objetivo.text);
     }
 
     [Fact]
