@@ -28,10 +28,10 @@ namespace UnityEngine
             SceneManager.LoadPending();
 
             foreach (MonoBehaviour b in Live())
-                if (!b.started && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
+                if (!b.started && b.isActiveAndEnabled) { b.started = true; Send(b, "Start"); }
             if (Time.timeScale > 0f) Physics();
             foreach (MonoBehaviour b in Live())
-                if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
+                if (b.started && b.isActiveAndEnabled) Send(b, "Update");
             foreach (MonoBehaviour b in Live())
                 foreach (Coroutine c in b.coroutines.ToArray())
                     if (b.coroutines.Contains(c) && Ready(c)) Advance(b, c);
@@ -78,9 +78,9 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
         }
 
-        /// <summary>The enabled behaviours of active objects, as they stand now.</summary>
+        /// <summary>The enabled behaviours of active objects, as they stand now; a pass checks each again as it reaches it.</summary>
         static List<MonoBehaviour> Live() =>
-            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+            objects.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.isActiveAndEnabled).ToList();
 
         /// <summary>Calls a message by name, whatever its access; a name with other casing is never called.</summary>
         static void Send(MonoBehaviour b, string message, object arg = null)

@@ -96,6 +96,8 @@ namespace UnityEngine
     {
         public bool enabled = true;
         [NonSerialized] internal bool started;
+
+        internal bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
