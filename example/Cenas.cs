@@ -237,7 +237,7 @@ public static class Cenas
         aa.FramesToFlash = 3;
         aa.FireRate = 0.5f;
         aa.timeReload = 2f;
-        aa.layerMask = 20;
+        aa.layerMask = 1;
         aliado.AddComponent<AudioSource>();
         foreach (string som in new[] { "MauserF", "MauserT" })
             typeof(ArmaAliado).GetField(som, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(aa, new AudioClip { name = som });

@@ -61,8 +61,8 @@ public class ArmaAliado : MonoBehaviour
         Vector2 pos = new Vector2(transform.position.x, transform.position.y);
         Vector2 posini = new Vector2(inim.transform.position.x, inim.transform.position.y);
 
-        // Keeps the nearest living enemy as the target. Any dead entry in the list sets death,
-        // which blocks firing until a living enemy closer than the current target is found.
+        // Keeps the nearest living enemy as the target. A dead target sets death, which blocks
+        // firing until any living enemy is taken in its place.
         foreach (AgentScript1 asi in listInim)
         {
             Vector2 posiniT = new Vector2(asi.transform.position.x, asi.transform.position.y);
@@ -70,19 +70,19 @@ public class ArmaAliado : MonoBehaviour
             float dist1 = Vector2.Distance(inim.transform.position, this.transform.position);
             if (asi.death)
             {
-                death = true;
+                if (asi.transform == inim) death = true;
                 dist1 = 1000000f;
             }
-            else if (dist < dist1)
+            else if (dist < dist1 || death)
             {
                 inim = asi.gameObject.transform;
                 death = asi.death;
             }
         }
         Vector2 direcao = inim.transform.position - spawnerBulletPos.transform.position;
-        // The cast int is passed as the distance argument, not the layer mask. The first collider
-        // hit decides whether the line of fire reaches an enemy.
-        RaycastHit2D info = Physics2D.Raycast(spawnerBulletPos.transform.position, direcao, (int)layerMask);
+        // The first collider hit on the layers in layerMask decides whether the line of fire
+        // reaches an enemy.
+        RaycastHit2D info = Physics2D.Raycast(spawnerBulletPos.transform.position, direcao, Mathf.Infinity, layerMask);
 
         if (info.collider != null)
         {

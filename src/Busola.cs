@@ -21,9 +21,9 @@ public class Busola : MonoBehaviour
 
     void Update()
     {
-        // dir and dis are static and set by Indicador. This only points the image and shows the
-        // distance as a whole number.
-        Bussola.rectTransform.transform.LookAt(dir);
+        // dir and dis are static and set by Indicador. This only turns the image in its plane
+        // toward dir and shows the distance as a whole number.
+        Bussola.rectTransform.transform.rotation = Quaternion.Euler(0, 0, Vector2.SignedAngle(Vector2.up, dir));
         // For example, a dis of (12.4, 3.6) is shown as "(12, 4)M".
         Metros.text = dis.ToString("N0") + "M";
     }

@@ -16,17 +16,14 @@ public class ConfigMenu : MonoBehaviour
         VideoP.gameObject.SetActive(true);
         SoundP.gameObject.SetActive(false);
         CredP.gameObject.SetActive(false);
-    }
 
-    /// <summary>
-    /// AddListener runs every frame, so each click calls the handler once for every frame since
-    /// Start. The handlers only toggle panels, so repeated calls give the same result.
-    /// </summary>
-    void Update()
-    {
         Video.onClick.AddListener(VideoButton);
         Sound.onClick.AddListener(SoundButton);
         Cred.onClick.AddListener(CredButton);
+    }
+
+    void Update()
+    {
     }
 
     /// <summary>

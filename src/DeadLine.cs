@@ -33,7 +33,8 @@ public class DeadLine : MonoBehaviour
     {
         if (other.gameObject.tag == "inim" || other.gameObject.tag == "Coronel")
         {
-            // This removes the object but leaves its entry in GameLevel.listEnim.
+            // Its entry leaves GameLevel.listEnim too, so the level counts still reach zero.
+            listInim.Remove(other.GetComponent<AgentScript1>());
             Destroy(other.gameObject);
         }
     }

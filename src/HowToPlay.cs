@@ -56,10 +56,12 @@ public class HowToPlay : MonoBehaviour
         if(i==0)
         {
             ant.gameObject.SetActive(false);
+            prox.gameObject.SetActive(true);
         }
         else
             if(i == pg.Length-1){
                 prox.gameObject.SetActive(false);
+                ant.gameObject.SetActive(true);
             }
             else{
                 ant.gameObject.SetActive(true);

@@ -68,18 +68,17 @@ public class Indicador : MonoBehaviour
 
         Vector2 pos =           new Vector2(player.position.x, player.position.y);
         Vector2 posini =        new Vector2(inimigo.position.x, inimigo.position.y);
-        // The angle is measured between the two position vectors from the world origin, not along
-        // the line between them, and it is unsigned from 0 to 180.
-        float   targetAngle =   Vector2.Angle(seta.transform.position, inimigo.transform.position);
+        // The signed angle from the x axis to the line from the arrow to the target.
+        float   targetAngle =   Vector2.SignedAngle(Vector2.right, inimigo.transform.position - seta.transform.position);
         seta.transform.rotation = Quaternion.Euler(new Vector3(0, 0, targetAngle-90));
 
         foreach (AgentScript1 asi in inim)
         {
             Vector2 posiniT = new Vector2(asi.transform.position.x, asi.transform.position.y);
 
-            // Only enemies closer to the player than the current target are considered. A dead one
-            // hides the arrow but keeps the current target.
-            if(Vector2.Distance(posini, pos) > Vector2.Distance(posiniT, pos))
+            // Only the current target and enemies closer to the player are considered, or any one
+            // while death is set. A dead one hides the arrow but keeps the current target.
+            if(Vector2.Distance(posini, pos) >= Vector2.Distance(posiniT, pos) || this.death)
             {
                 if(asi.death == false)
                 {
@@ -101,7 +100,7 @@ public class Indicador : MonoBehaviour
             inimigo = fim.transform;
         }
 
-        Busola.dir = inimigo.position;
+        Busola.dir = inimigo.position - player.position;
         Busola.dis = inimigo.position - player.position;
     }
 }

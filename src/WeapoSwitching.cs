@@ -18,7 +18,7 @@ public class WeapoSwitching : MonoBehaviour
         SelectWeapon();
     }
 
-    void onEnable(){
+    void OnEnable(){
         SelectWeapon();
     }
 
@@ -45,7 +45,7 @@ public class WeapoSwitching : MonoBehaviour
         }
 
         //Verificar se o mouse swap foi para trás
-        if (Input.GetAxis("Mouse ScrollWheel") < 0f || (Input.GetButtonDown("Switch") && (!PauseResume.gameIsPaused && !Dialog.isDialog )))
+        if ((Input.GetAxis("Mouse ScrollWheel") < 0f || Input.GetButtonDown("Switch")) && (!PauseResume.gameIsPaused && !Dialog.isDialog ))
         {
             // Backward switching wraps from 0 to the last child, which is 2 when there are three
             // children.

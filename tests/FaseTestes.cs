@@ -65,6 +65,19 @@ public class FaseTestes : Teste
         Engine.Run(0.4f);
         Assert.False(aa.MuzzleFlash.activeSelf);
         Assert.Equal("MauserF", som.lastPlayed.name);
+
+        Um<AgentScript1>("Inimigo2").vida = 0;
+        Quadros(2);
+        Assert.False(aa.death);
+        Engine.Run(2.8f);
+        Assert.Equal(4u, aa.ValorBalas);
+
+        Carregar("Fase1");
+        aa = Object.FindObjectOfType<ArmaAliado>();
+        Um<AgentScript1>("Inimigo1").vida = 0;
+        Engine.Run(3.2f);
+        Assert.Equal(Um<AgentScript1>("Inimigo2").transform, aa.inim);
+        Assert.Equal(4u, aa.ValorBalas);
     }
 
     [Fact]
@@ -80,6 +93,7 @@ public class FaseTestes : Teste
         Assert.Equal(5u, aa.ValorBalas);
 
         Object.Destroy(parede);
+        Caixa(Obj("Fumaca", 0, 2)).gameObject.layer = 8;
         Engine.Run(1f);
         Assert.Equal(4u, aa.ValorBalas);
         aa.ValorBalas = 0;
@@ -267,7 +281,7 @@ public class FaseTestes : Teste
         inim.transform.position = new Vector3(-14, 2, 0);
         Engine.Step();
         Assert.False(inim.gameObject.activeInHierarchy);
-        Assert.Equal(2, dl.listInim.Count);
+        Assert.Single(dl.listInim);
         Assert.False(dl.Dial.activeSelf);
 
         AgentScript1.isFired = true;
@@ -339,6 +353,14 @@ public class FaseTestes : Teste
         Assert.True(ind.seta.activeSelf);
         Assert.Equal(perto.transform, Indicador.inimigo);
         Assert.Equal("(3, 0)M", busola.Metros.text);
+        Vector3 paraOAlvo = ((Vector2)(perto.transform.position - ind.seta.transform.position)).normalized;
+        Assert.Equal(0f, (ind.seta.transform.rotation * Vector3.up - paraOAlvo).magnitude, 3);
+        Assert.Equal(0f, (busola.Bussola.transform.rotation * Vector3.up - Vector3.right).magnitude, 3);
+
+        perto.vida = 0;
+        Engine.Run(1.2f);
+        Assert.Equal(Um<AgentScript1>("Inimigo1").transform, Indicador.inimigo);
+        Assert.True(ind.seta.activeSelf);
 
         Object.FindObjectOfType<GameLevel>().listEnim.Clear();
         Quadros(2);

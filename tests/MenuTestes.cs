@@ -77,5 +77,13 @@ public class MenuTestes : Teste
         Assert.Equal(0, h.i);
         Assert.Equal(new[] { true, false, false }, Paginas());
         Assert.False(h.ant.activeSelf);
+
+        h.pg = new[] { h.pg[0], h.pg[1] };
+        Cenas.Clicar("Proxima");
+        Engine.Step();
+        Assert.True(h.ant.activeSelf);
+        Cenas.Clicar("Anterior");
+        Engine.Step();
+        Assert.True(h.prox.activeSelf);
     }
 }

@@ -43,6 +43,10 @@ namespace UnityEngine
             return MathF.Acos(cos) * 180f / MathF.PI;
         }
 
+        /// <summary>The angle in degrees from one to the other, positive counterclockwise.</summary>
+        public static float SignedAngle(Vector2 from, Vector2 to) =>
+            from.x * to.y - from.y * to.x < 0 ? -Angle(from, to) : Angle(from, to);
+
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
         {
             Vector2 d = target - current;
