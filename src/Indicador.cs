@@ -100,7 +100,7 @@ public class Indicador : MonoBehaviour
             inimigo = fim.transform;
         }
 
-        Busola.dir = inimigo.position - player.position;
         Busola.dis = inimigo.position - player.position;
+        Busola.dir = Busola.dis;
     }
 }
