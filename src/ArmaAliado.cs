@@ -58,14 +58,10 @@ public class ArmaAliado : MonoBehaviour
 
     void Update()
     {
-        Vector2 pos = new Vector2(transform.position.x, transform.position.y);
-        Vector2 posini = new Vector2(inim.transform.position.x, inim.transform.position.y);
-
         // Keeps the nearest living enemy as the target. A dead target sets death, which blocks
         // firing until any living enemy is taken in its place.
         foreach (AgentScript1 asi in listInim)
         {
-            Vector2 posiniT = new Vector2(asi.transform.position.x, asi.transform.position.y);
             float dist = Vector2.Distance(asi.transform.position, this.transform.position);
             float dist1 = Vector2.Distance(inim.transform.position, this.transform.position);
             if (asi.death)
