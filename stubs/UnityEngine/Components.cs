@@ -55,10 +55,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying;
         public AudioClip lastPlayed;
 
-        public void Play() { isPlaying = true; lastPlayed = clip; }
+        public void Play() => lastPlayed = clip;
     }
 
     public static class AudioListener

@@ -21,7 +21,6 @@ namespace UnityEngine
         public static void Step(float seconds = 1f / 60f)
         {
             frame++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
             realtime += seconds;
@@ -61,7 +60,7 @@ namespace UnityEngine
             Input.down.Clear(); Input.held.Clear(); Input.axes.Clear();
             Input.mousePosition = Vector3.zero;
             time = realtime = 0; frame = 0;
-            Time.timeScale = 1f; Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.timeScale = 1f; Time.deltaTime = 0f;
             SceneManager.Clear();
         }
 
@@ -183,7 +182,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time => (float)Engine.time;
     }
 

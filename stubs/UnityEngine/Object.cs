@@ -172,8 +172,5 @@ namespace UnityEngine
 
         /// <summary>Moves in the object's own space.</summary>
         public void Translate(Vector3 translation) => position = position + rotation * translation;
-
-        /// <summary>Turns the forward axis onto the point.</summary>
-        public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
     }
 }
